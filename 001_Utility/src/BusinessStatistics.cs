@@ -109,7 +109,7 @@ namespace Utility
                 // A null args sends nothing and returns null.
                 if (args != null)
                 {
-                    nvc.Add("key3", args == null || args.CHDPrice == chdPrice.所有 ? null : ((int)args.CHDPrice) + "");                             //CHD价格
+                    nvc.Add("key3", args == null || args.CHDPrice == ChdPrice.NoChoose ? null : ((int)args.CHDPrice) + "");                             //CHD价格
                     nvc.Add("key4", !args.StartDate.HasValue ? null : args.StartDate.Value.ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo));  //入库日期
                     nvc.Add("key5", !args.EndDate.HasValue ? null : args.EndDate.Value.ToString("yyyy/MM/dd", DateTimeFormatInfo.InvariantInfo));      //截止日期
                     // YearType 0 means any year, and every year up to 1999 collapses to -1; for

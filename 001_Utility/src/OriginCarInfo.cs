@@ -106,7 +106,7 @@ namespace Utility
                     {
                         // Licence, registration and invoice scans are skipped here because lstXSZ,
                         // lstDJZ and lstInvoice return them, so no scan shows up in two lists.
-                        if (!string.IsNullOrEmpty(pic.Type) && (pic.Type.Equals(((int)PicCategroy.xsz).ToString()) || pic.Type.Equals(((int)PicCategroy.djz).ToString()) || pic.Type.Equals(((int)PicCategroy.fp).ToString()))) continue;
+                        if (!string.IsNullOrEmpty(pic.Type) && (pic.Type.Equals(((int)SC_Type.XSZPicture).ToString()) || pic.Type.Equals(((int)SC_Type.DJZPicture).ToString()) || pic.Type.Equals(((int)SC_Type.InvoicePic).ToString()))) continue;
                         if (string.IsNullOrEmpty(pic.PicUrl)) continue;
                         string picAngle = string.Empty;
                         // An empty Angle never matches, so the picture keeps an empty PicType
@@ -118,7 +118,7 @@ namespace Utility
                         if (!string.IsNullOrEmpty(keyValue.Key)) picAngle = keyValue.Value;
                         // Power "80" marks a ShowPhoto and "50" a plain Photo; the filter above
                         // leaves no third value.
-                        source.Add(new LorririaPicInfo { ID = pic.PicID, PicType = picAngle, InfoType = ((int)(pic.Power=="80" ? PicInfoType.ShowPhoto : PicInfoType.Photo)).ToString(), PicName = pic.PicUrl });
+                        source.Add(new LorririaPicInfo { ID = pic.PicID, PicType = picAngle, InfoType = ((int)(pic.Power=="80" ? SC_Type.IndexPic : SC_Type.Picture)).ToString(), PicName = pic.PicUrl });
                     }
                     return source;
                 }
@@ -135,12 +135,12 @@ namespace Utility
                 if (lst == null || lst.Count == 0) return originlstXSZ;
                 // Matching is an exact string compare with the enum's integer text, so a Type such
                 // as " 1" or "01" is not picked up.
-                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)PicCategroy.xsz).ToString())).ToList();
+                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.XSZPicture).ToString())).ToList();
                 if (newLst != null && newLst.Count > 0)
                 {
                     // These scans are not filtered by Power, unlike lstPic, so every licence scan
                     // is returned whatever its Power value.
-                    newLst.ForEach(p => originlstXSZ.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)PicInfoType.XSZ).ToString(), PicName = p.PicUrl }));
+                    newLst.ForEach(p => originlstXSZ.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)SC_Type.XSZPicture).ToString(), PicName = p.PicUrl }));
                     return originlstXSZ;
                 }
                 return originlstXSZ;
@@ -154,10 +154,10 @@ namespace Utility
                 List<LorririaPicInfo> originlstDJZ = new List<LorririaPicInfo>();
                 if (lst == null || lst.Count == 0) return originlstDJZ;
                 // Same rule as lstXSZ, applied to the registration scans.
-                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)PicCategroy.djz).ToString())).ToList();
+                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.DJZPicture).ToString())).ToList();
                 if (newLst != null && newLst.Count > 0)
                 {
-                    newLst.ForEach(p => originlstDJZ.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)PicInfoType.DJZ).ToString(), PicName = p.PicUrl }));
+                    newLst.ForEach(p => originlstDJZ.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)SC_Type.DJZPicture).ToString(), PicName = p.PicUrl }));
                     return originlstDJZ;
                 }
                 return originlstDJZ;
@@ -171,10 +171,10 @@ namespace Utility
                 List<LorririaPicInfo> originlstInvoice = new List<LorririaPicInfo>();
                 if (lst == null || lst.Count == 0) return originlstInvoice;
                 // Same rule as lstXSZ, applied to the invoice scans.
-                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)PicCategroy.fp).ToString())).ToList();
+                List<Belrefen2ScPicData> newLst = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.InvoicePic).ToString())).ToList();
                 if (newLst != null && newLst.Count > 0)
                 {
-                    newLst.ForEach(p => originlstInvoice.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)PicInfoType.Invoice).ToString(), PicName = p.PicUrl }));
+                    newLst.ForEach(p => originlstInvoice.Add(new LorririaPicInfo { ID = p.PicID, InfoType = ((int)SC_Type.InvoicePic).ToString(), PicName = p.PicUrl }));
                     return originlstInvoice;
                 }
                 return originlstInvoice;

@@ -451,7 +451,7 @@ namespace Utility
 				using (WebClientEx giWebTemp = WebClientEx.GetInstance())
 				{
 					string strJson = giWebTemp.DownloadString(sUrl);
-					CarListJson carListJson = Global.FromJsonTo<CarListJson>(strJson);
+					CarSimpleResJson carListJson = Global.FromJsonTo<CarSimpleResJson>(strJson);
 					// A status other than "0", or a body that won't parse, is logged and leaves
 					// the previous list and count untouched.
 					if (carListJson == null || carListJson.Status != "0")
@@ -462,7 +462,7 @@ namespace Utility
 					// The list from the service replaces the current contents outright, so cars
 					// added earlier with Add or AddRange are dropped. If the service sends no
 					// list, m_CarsList becomes null, and Clear and FindAll guard against that.
-					m_CarsList = carListJson.CarList;
+					m_CarsList = carListJson.CarSimpleList;
 					// TotalCount holds the service's total across all pages, not the number of
 					// cars on this page, so Count can be larger than CarsList.Count.
 					TotalCount = carListJson.TotalCount;

@@ -1,0 +1,9 @@
+namespace Utility.Data.WebSite
+{
+    /// <summary>
+    /// 由主程序使用，此处只需类型
+    /// </summary>
+    public class BasicCarInfo
+    {
+    }
+}
