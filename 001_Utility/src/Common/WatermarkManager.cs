@@ -150,7 +150,7 @@ namespace Utility.Common
         }
 
         /// <summary>
-        /// Saves as &lt;folder&gt;\&lt;picId&gt;.&lt;ext&gt;, taking ext from the decoded image
+        /// Saves as &lt;picId&gt;.&lt;ext&gt; in the folder, taking ext from the decoded image
         /// format, so lookup by id alone works. Exceptions go to the caller.
         /// </summary>
         private static bool DownloadPicture(string url, string picId)
@@ -170,7 +170,7 @@ namespace Utility.Common
                             // downloading.
                             if (!Directory.Exists(BaseDirectryPicture))
                                 Directory.CreateDirectory(BaseDirectryPicture);
-                            var filepath = string.Format(@"{0}\{1}.{2}", BaseDirectryPicture, picId, ext);
+                            var filepath = Path.Combine(BaseDirectryPicture, string.Format("{0}.{1}", picId, ext));
                             img.Save(filepath, ext.ExtsToImageFormat());
                             return true;
                         }
