@@ -9,6 +9,23 @@ namespace Tests
     public static class TestHost
     {
         private static bool configured;
+        private static Backend.Server server;
+
+        /// <summary>
+        /// The server stand-in, started in-process once, at the address the settings name.
+        /// </summary>
+        public static Backend.Server Server
+        {
+            get
+            {
+                if (server == null)
+                {
+                    server = new Backend.Server(Backend.Server.DefaultPrefix);
+                    server.Start();
+                }
+                return server;
+            }
+        }
 
         public static void ConfigureLog()
         {
