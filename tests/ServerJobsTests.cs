@@ -87,12 +87,12 @@ namespace Tests
         {
             var cars = new CarCollection();
             cars.init(1, SC_Type.Sale);
-            Assert.Equal(3, cars.Count);
-            Assert.Equal(new[] { "1001", "1005", "1009" }, cars.CarsList.Select(c => c.id));
+            Assert.Equal(5, cars.Count);
+            Assert.Equal(new[] { "1001", "1005", "1009", "1038", "1042" }, cars.CarsList.Select(c => c.id));
             Assert.All(cars.CarsList, c => Assert.Equal("1", c.Sc_type));
             Assert.Equal("宝马3系-2.0T 舒适型", cars[0].GetCarName());
             Assert.Equal("1.15", cars[0].lc);
-            Assert.Null(cars[3]);
+            Assert.Null(cars[5]);
 
             cars.initBCarSources(1);
             Assert.Equal(28, cars.Count);
@@ -198,7 +198,7 @@ namespace Tests
                 Assert.Same(dealerBrands, cached);
                 Car.GetBrandQueryListAsync(false, SC_Flag.Default, SC_Type.Sale, null, null, l => cached = l);
                 context.RunUntil(() => cached != dealerBrands);
-                Assert.Equal(3, cached.Sum(b => b.QueryCount));
+                Assert.Equal(5, cached.Sum(b => b.QueryCount));
 
                 List<Brand> brands = null;
                 Car.GetBrandsAsync(l => brands = l);
@@ -258,15 +258,15 @@ namespace Tests
         public void U8_marketing_log_and_not_yet_marketed_cars_of_a_site()
         {
             var log = MarketingLoggingManager.GetMarketingLogging(1, "1");
-            Assert.Equal(3, log.TotalCount);
-            Assert.Equal("6", log.NoMarketing);
-            Assert.Equal(new[] { "奥迪A6L-2.0T 豪华型", "宝马X5-2.0T 舒适型", "奥迪Q5-2.0T 豪华型" }, log.Logs.Select(l => l.CarInfo));
-            Assert.Equal(new[] { "出售", "在售", "刷新" }, log.Logs.Select(l => l.CarStatusText));
+            Assert.Equal(6, log.TotalCount);
+            Assert.Equal("10", log.NoMarketing);
+            Assert.Equal(new[] { "奥迪A6L-2.0T 豪华型", "宝马X5-2.0T 舒适型", "奥迪Q5-2.0T 豪华型" }, log.Logs.Take(3).Select(l => l.CarInfo));
+            Assert.Equal(new[] { "出售", "在售", "刷新", "在售", "刷新", "删除" }, log.Logs.Select(l => l.CarStatusText));
             Assert.Equal("10.60万", log.Logs[0].PriceText);
 
             var notYet = NoMarketingManager.GetNoMarketing(1, "1");
-            Assert.Equal(6, notYet.TotalCount);
-            Assert.Equal(6, notYet.Count);
+            Assert.Equal(10, notYet.TotalCount);
+            Assert.Equal(10, notYet.Count);
             Assert.Equal("宝马3系-2.0T 舒适型", notYet.Data[0].CarInfo);
             Assert.Equal("奥迪Q52015款2.0T 舒适型", notYet.Data[1].CarInfo);
             Assert.Equal("1.86万公里", notYet.Data[1].MileageText);

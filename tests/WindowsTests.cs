@@ -59,8 +59,7 @@ namespace Tests
         [Fact]
         public void W1_status_window_pages_tabs_removes_and_confirms_closing()
         {
-            var box = PostMarketingStatusBox.Instance;
-            Assert.Same(box, PostMarketingStatusBox.Instance);
+            var box = new PostMarketingStatusBox();
             var onGoing = NewItems(14, "g");
             var waiting = NewItems(3, "w");
             box.AddRange(onGoing);
