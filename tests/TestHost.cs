@@ -20,8 +20,9 @@ namespace Tests
             {
                 if (server == null)
                 {
-                    server = new Backend.Server(Backend.Server.DefaultPrefix);
-                    server.Start();
+                    var started = new Backend.Server(Backend.Server.DefaultPrefix);
+                    started.Start();
+                    server = started;
                 }
                 return server;
             }
