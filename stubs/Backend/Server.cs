@@ -69,7 +69,7 @@ namespace Backend
                 { "/carModel", CarModel },
                 { "/brandlist", r => "var brandMods =\n[" + string.Join(",\n", data["brands"].Select(BrandLiteral)) + "]" },
                 { "/addCollect", AddCollect },
-                { "/getCollect", r => Ok(Mapping(r.Values, r.Values["key2"], r.Values["key4"], r.Values["key5"]) ?? new JObject()) },
+                { "/getCollect", r => Ok(Mapping(r.Values["key1"], r.Values["key2"], r.Values["key4"], r.Values["key5"]) ?? new JObject()) },
             };
         }
 
@@ -186,6 +186,11 @@ namespace Backend
             get { return data["brands"].SelectMany(b => b["s"]); }
         }
 
+        private JObject Car(string id)
+        {
+            return Cars.FirstOrDefault(c => (string)c["id"] == id);
+        }
+
         private JObject Dealer(string id)
         {
             return data["dealers"].Cast<JObject>().FirstOrDefault(d => (string)d["dealer_id"] == id);
@@ -286,7 +291,7 @@ namespace Backend
 
         private object CarDetail(Request r)
         {
-            var car = Cars.FirstOrDefault(c => (string)c["id"] == r.Values["id"]);
+            var car = Car(r.Values["id"]);
             if (car == null) return new JObject { { "STATUS", "1" }, { "RESULT", "车源不存在" } };
             var detail = (JObject)car.DeepClone();
             var dealer = Dealer((string)car["dealer_id"]);
@@ -298,7 +303,7 @@ namespace Backend
 
         private object WebSiteCarInfo(Request r)
         {
-            var car = Cars.FirstOrDefault(c => (string)c["id"] == r.Values["id"]);
+            var car = Car(r.Values["id"]);
             var web = car == null ? null : car["webs"].FirstOrDefault(w => (string)w["website_id"] == r.Values["site"]);
             if (web == null) return new JObject { { "STATUS", "1" }, { "ERRMSG", "该车源未在此网站营销" } };
             return Ok(new JObject { { "DATA", new JObject { { "car_id", car["id"] }, { "website_id", web["website_id"] }, { "time", web["time"] } } } });
@@ -358,10 +363,18 @@ namespace Backend
             return Ok(new JObject());
         }
 
-        private JObject Mapping(NameValueCollection q, string brandId, string modelId, string trimId)
+        /// <summary>
+        /// A site's mapping of one of our brand, model and trim triples.
+        /// </summary>
+        private static string MappingKey(string siteId, string brandId, string modelId, string trimId)
+        {
+            return string.Join("|", siteId, brandId, modelId, trimId);
+        }
+
+        private JObject Mapping(string siteId, string brandId, string modelId, string trimId)
         {
             JObject mapping;
-            mappings.TryGetValue(string.Join("|", q["key1"], brandId, modelId, trimId), out mapping);
+            mappings.TryGetValue(MappingKey(siteId, brandId, modelId, trimId), out mapping);
             return mapping;
         }
 
@@ -369,7 +382,7 @@ namespace Backend
         {
             var parts = new[] { "key2", "key4", "key5" }.Select(k => HttpUtility.UrlDecode(r.Values[k] ?? "", Encoding.UTF8).Split(';')).ToList();
             if (parts.Any(p => p.Length != 3)) return new JObject { { "STATUS", "1" }, { "ERRMSG", "参数错误" } };
-            mappings[string.Join("|", r.Values["key1"], parts[0][0], parts[1][0], parts[2][0])] = new JObject
+            mappings[MappingKey(r.Values["key1"], parts[0][0], parts[1][0], parts[2][0])] = new JObject
             {
                 { "w_bid", parts[0][1] }, { "w_bname", parts[0][2] }, { "w_mid", parts[1][1] }, { "w_mname", parts[1][2] },
                 { "w_tid", parts[2][1] }, { "w_tname", parts[2][2] }, { "add_reason", r.Values["key6"] }
