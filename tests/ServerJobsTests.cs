@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Utility;
@@ -80,6 +81,9 @@ namespace Tests
             Log.ElementFindError(typeof(ServerJobsTests), mark + "按钮");
             Log.ExitSendMessage();
             Assert.Contains(BatchesWith(mark + "按钮"), m => m.Contains("未能找到" + mark + "按钮"));
+            var sorted = new List<LogInfoData> { new LogInfoData { Info = "b" }, new LogInfoData { Info = "c" }, new LogInfoData { Info = "a" } };
+            sorted.Sort();
+            Assert.Equal("abc", string.Concat(sorted.Select(e => e.Info)));
         }
 
         [Fact]
@@ -101,6 +105,8 @@ namespace Tests
             Assert.Equal(8, cars.CarsList.Count);
             Assert.Equal(8, cars.FindAll(c => c.BN == "南京好车二手车" || c.BN == "广州天河车行").Count);
             Assert.Equal("11.35", cars.CarsList.First(c => c.id == "1030").lc);
+            cars.initBCarSources(3);
+            Assert.Empty(cars.CarsList);
         }
 
         [Fact]
@@ -112,6 +118,7 @@ namespace Tests
             Assert.Equal("1", car.obd);
             Assert.Equal("手动", car.bsx);
             Assert.Equal("2.56", car.lc);
+            Assert.Equal("25585", car.mileage);
             Assert.Equal("11", car.sf);
             Assert.Equal("朝阳区", car.cs);
             Assert.Equal("1000", car.Sc_type);
@@ -141,6 +148,7 @@ namespace Tests
             Assert.Equal("3", plain.pf);
             Assert.Equal("0", plain.obd);
             Assert.Equal("3", plain.wysid);
+            Assert.Null(Car.GetDetailCarInfo("1004").wysid);
         }
 
         [Fact]
@@ -203,6 +211,7 @@ namespace Tests
                 List<Brand> brands = null;
                 Car.GetBrandsAsync(l => brands = l);
                 Assert.Equal(new[] { "B宝马", "A奥迪", "D大众" }, brands.Select(b => b.n));
+                Car.GetBrandsAsync(null);
             }
             finally
             {
@@ -228,13 +237,14 @@ namespace Tests
                 photo.Save(photoFile, ImageFormat.Jpeg);
             }
 
-            var item = new WatermarkItem { PicID = "wm1", FileName = stampFile, Remark = "{X=10,Y=20}|{X=750,Y=500}", SubType = "1" };
+            var item = new WatermarkItem { PicID = "wm1", FileName = stampFile, Remark = "{X=10,Y=20}|{X=750,Y=500}|\"角标\"", SubType = "1" };
             Assert.True(WatermarkManager.UploadWatermark(new List<WatermarkItem> { item }));
             var saved = WatermarkManager.GetWatermarkFileNameById("wm1");
             Assert.Equal(Path.Combine(WatermarkManager.BaseDirectryPicture, "wm1.png"), saved);
             var downloaded = (Watermark)AppDomain.CurrentDomain.GetData("Watermark");
             Assert.StartsWith("http://127.0.0.1:8600/picture/", downloaded.Items.Single().PicUrl);
             Assert.Equal(2, downloaded.Items.Single().ListPoint.Count);
+            Assert.Equal(item.Remark, downloaded.Items.Single().Remark);
 
             using (var stamped = new Bitmap(new MemoryStream(WatermarkManager.WatermarkToBytes(photoFile))))
             {
@@ -276,6 +286,10 @@ namespace Tests
         [Fact]
         public void U9_site_list_with_its_configuration()
         {
+            typeof(SystemWebSiteConfig).GetField("lst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestHost.StopServer();
+            Assert.Empty(SystemWebSiteConfig.lstWebSite);
+            Assert.NotNull(TestHost.Server);
             var sites = SystemWebSiteConfig.lstWebSite;
             Assert.Equal(new[] { -1, 1, 2, 3 }, sites.Select(s => s.Id));
             Assert.Equal("示例车市", sites[0].Name);
@@ -286,6 +300,8 @@ namespace Tests
             Assert.Equal("http://city58.example/login", city58.Step[0].url);
             Assert.Equal(new[] { "个人:1", "商家:2" }, city58.DealerTypeList.Select(t => t.Key + ":" + t.Value));
             Assert.Equal("http://city58.example/", city58.ConfigureInfo.Host);
+            var loaded = "{\"ConfigureInfoStr\":\"<site><biz><type name='个人' value='1' /></biz></site>\"}".FromJsonTo<WebSite>();
+            Assert.Equal("个人", loaded.DealerTypeList.Single().Key);
         }
 
         [Fact]
@@ -308,6 +324,7 @@ namespace Tests
             Assert.Equal("0", back.Status);
             Assert.Equal(new[] { "w1", "宝马", "w101", "X5", "w9", "xDrive35i 豪华型", "5" }, new[] { back.BrandId, back.BrandName, back.ModelId, back.ModelName, back.TrimId, back.TrimName, back.AddReason });
             Assert.True(WebSiteCarInfo.GetCarInfo("3", car).IsEmpty());
+            Assert.Contains(new WebSiteCarInfo { ModelName = "x5", TrimName = "XDRIVE35I 豪华型" }, new HashSet<WebSiteCarInfo> { mapping });
             Assert.False(new WebSiteCarInfo { BrandId = "x" }.Upload("2", car));
 
             Assert.Equal("0", mapping.GetAddReson(null));

@@ -28,6 +28,15 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Stops the stand-in; the next use of Server starts it again.
+        /// </summary>
+        public static void StopServer()
+        {
+            Server.Stop();
+            server = null;
+        }
+
         public static void ConfigureLog()
         {
             if (configured) return;

@@ -661,7 +661,7 @@ namespace Utility
 			{
 				try
 				{
-					_acts((List<Brand>)b);
+					if (_acts != null) _acts((List<Brand>)b);
 				}
 				finally
 				{
@@ -961,6 +961,7 @@ namespace Utility
 		public static Brand GetBrandById(string brandId)
 		{
 			var lst = GetBrandListSync();
+			if (lst == null) return null;
 			return lst.FirstOrDefault(p => p.i + "" == brandId);
 		}
 		public static string GetBrandNameById(string id)
@@ -1099,11 +1100,10 @@ namespace Utility
 			car.ColorName = originCarInfo.ColorName;
 			car.pl = originCarInfo.pl;
 			var bsxKey = CarInfo.dicBSX.Keys.FirstOrDefault(p => string.Equals(p.Trim(), originCarInfo.bsx, StringComparison.OrdinalIgnoreCase));
-			// bsx is set only when the gearbox text matches a key. Otherwise it stays "", and the
-			// else branch of the ternary is never used.
-			if (bsxKey != null) car.bsx = bsxKey != null ? CarInfo.dicBSX[bsxKey] : originCarInfo.bsx;
+			// A gearbox text that matches no key is kept as it stands.
+			car.bsx = bsxKey != null ? CarInfo.dicBSX[bsxKey] : originCarInfo.bsx;
 			car.categroy = originCarInfo.categroy;
-			car.wysid = dicColor.Keys.Contains(originCarInfo.ColorName) ? dicColor[originCarInfo.ColorName] : originCarInfo.ColorName;
+			car.wysid = originCarInfo.ColorName != null && dicColor.Keys.Contains(originCarInfo.ColorName) ? dicColor[originCarInfo.ColorName] : originCarInfo.ColorName;
 			if (!string.IsNullOrEmpty(originCarInfo.pf))
 			{
 				// Detect an OBD mark by stripping every form of "obd" from a lower-cased copy. If
@@ -1127,7 +1127,7 @@ namespace Utility
 			decimal k = 0;
 			if (decimal.TryParse(originCarInfo.mileage, out k))
 			{
-				car.lc = Math.Max(0.01M, Math.Round(k / 10000, 2)).ToString();
+				car.mileage = originCarInfo.mileage;
 			}
 			// ysc keeps "1" as it stands, and any other value is replaced by the trade count.
 			if (originCarInfo.ysc == "1") car.ysc = originCarInfo.ysc;

@@ -229,10 +229,10 @@ namespace Utility
                 var lgif = new LogInfoData { Stamp = DateTime.Now.ToString("f"), Info = loginfo };
                 lock (Obj)
                 {
-                    // Depends on LogInfoData.CompareTo. Entries that compare not greater than the
-                    // previous one are dropped, which includes repeats within the same minute
-                    // since Stamp uses the "f" format.
-                    if (_lastLogInfoData.CompareTo(lgif) <= 0) //忽略相同日志
+                    // Depends on LogInfoData.CompareTo. Entries equal to the previous one are
+                    // dropped, which includes repeats within the same minute since Stamp uses the
+                    // "f" format.
+                    if (_lastLogInfoData.CompareTo(lgif) == 0) //忽略相同日志
                         return;
                     LogsQueue.Enqueue(lgif);
                     _lastLogInfoData = lgif;
@@ -290,18 +290,20 @@ namespace Utility
                 logTimer.Stop();
                 //获得日志信息
                 var stringBuilder = new StringBuilder();
-                // Exit sends only when the queue holds 1 to 199 entries. This path does not take
-                // the lock.
-                if (LogsQueue.Count > 0 && LogsQueue.Count < MaxSendCount)
+                // Exit sends only when the queue holds 1 to 199 entries.
+                lock (Obj)
                 {
-                    while (LogsQueue.Count > 0)
+                    if (LogsQueue.Count > 0 && LogsQueue.Count < MaxSendCount)
                     {
-                        var pop = LogsQueue.Dequeue();
-                        if (pop == null) continue;
-                        // Each record is the info followed directly by its stamp, with records
-                        // joined by "^^". The trailing separator is removed below.
-                        stringBuilder.Append(pop.Info + pop.Stamp);
-                        stringBuilder.Append("^^");
+                        while (LogsQueue.Count > 0)
+                        {
+                            var pop = LogsQueue.Dequeue();
+                            if (pop == null) continue;
+                            // Each record is the info followed directly by its stamp, with records
+                            // joined by "^^". The trailing separator is removed below.
+                            stringBuilder.Append(pop.Info + pop.Stamp);
+                            stringBuilder.Append("^^");
+                        }
                     }
                 }
                 //发送日志信息

@@ -3,8 +3,7 @@ using System;
 namespace Utility
 {
     /// <summary>
-    /// Ordering is by Info only: equal Info gives 0, and every other case, including a null other,
-    /// gives 1, so no entry ever sorts before another.
+    /// Ordering is by Info only, ordinal; a null other, or a null Info, sorts first.
     /// </summary>
     public class LogInfoData : IComparable< LogInfoData> 
     {
@@ -23,13 +22,12 @@ namespace Utility
          //实现IComparable<LogInfoData>接口
         public int CompareTo(LogInfoData other)
         {
-        	// Reads other.Info.Equals, so a null Info on this or other throws.
         	if (other == null)
                 return 1;  
-            else if(other.Info.Equals(this.Info))
+            else if(string.Equals(other.Info, this.Info))
                 return 0;
             else
-                return 1;  
+                return string.CompareOrdinal(this.Info, other.Info);
         }
     }
 }

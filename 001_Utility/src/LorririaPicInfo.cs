@@ -322,16 +322,13 @@ namespace Utility
         }
 
         /// <summary>
-        /// Hash uses the most specific non-empty ID, but equality compares names. Two equal objects
-        /// with different IDs can therefore hash differently. With no IDs at all the hash is random
-        /// on every call, so such objects cannot be found again in a hash set or dictionary.
+        /// Hash uses the most specific non-empty name, ignoring case, as equality compares names.
         /// </summary>
         public override int GetHashCode()
         {
-            if (!string.IsNullOrEmpty(TrimId)) return TrimId.GetHashCode();
-            if (!string.IsNullOrEmpty(ModelId)) return ModelId.GetHashCode();
-            if (!string.IsNullOrEmpty(BrandId)) return BrandId.GetHashCode();
-            return Guid.NewGuid().GetHashCode();
+            if (!string.IsNullOrEmpty(TrimName)) return StringComparer.OrdinalIgnoreCase.GetHashCode(TrimName);
+            if (!string.IsNullOrEmpty(ModelName)) return StringComparer.OrdinalIgnoreCase.GetHashCode(ModelName);
+            return 0;
         }
 
         public override bool Equals(object obj)

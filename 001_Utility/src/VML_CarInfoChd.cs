@@ -461,8 +461,8 @@ namespace Utility
 					}
 					// The list from the service replaces the current contents outright, so cars
 					// added earlier with Add or AddRange are dropped. If the service sends no
-					// list, m_CarsList becomes null, and Clear and FindAll guard against that.
-					m_CarsList = carListJson.CarSimpleList;
+					// list, the list becomes empty.
+					m_CarsList = carListJson.CarSimpleList ?? new List<Car>();
 					// TotalCount holds the service's total across all pages, not the number of
 					// cars on this page, so Count can be larger than CarsList.Count.
 					TotalCount = carListJson.TotalCount;
@@ -497,7 +497,7 @@ namespace Utility
 					}
 					// This is the same replacement rule as in init. Cars the service returns here
 					// become the list's contents in place of whatever it held.
-					m_CarsList = json.lstBusinessCarInfo;
+					m_CarsList = json.lstBusinessCarInfo ?? new List<Car>();
 					TotalCount = json.TotalCount;
 				}
 			}

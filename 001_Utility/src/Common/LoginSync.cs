@@ -29,12 +29,11 @@ namespace Utility.Common
 
         public void WaitOne()
         {
-            // CompareExchange with usedCount as both value and comparand is just an atomic read;
-            // the check and the increment below are separate steps, so the count can pass maxCount
-            // under contention.
-            if (System.Threading.Interlocked.CompareExchange(ref this.usedCount, this.usedCount, this.maxCount) >= this.maxCount)
+            // The check and the increment run under lock(this), so the count cannot pass maxCount
+            // under contention, and Release sees a waiter as soon as it has decided to wait.
+            lock (this)
             {
-                lock (this)
+                if (System.Threading.Interlocked.CompareExchange(ref this.usedCount, this.usedCount, this.maxCount) >= this.maxCount)
                 {
                     this.waitCount++;
                     // Monitor.Wait must run inside lock(this); a waiter woken by Pulse does not
@@ -42,10 +41,10 @@ namespace Utility.Common
                     System.Threading.Monitor.Wait(this);
                     this.waitCount--;
                 }
-            }
-            else
-            {
-                System.Threading.Interlocked.Increment(ref this.usedCount);
+                else
+                {
+                    System.Threading.Interlocked.Increment(ref this.usedCount);
+                }
             }
         }
 
@@ -53,9 +52,9 @@ namespace Utility.Common
         {
             // Pulse only when someone is waiting; with no waiters the release does nothing and is
             // not remembered.
-            if (System.Threading.Interlocked.CompareExchange(ref this.waitCount, this.waitCount, 0) > 0)
+            lock (this)
             {
-                lock (this)
+                if (System.Threading.Interlocked.CompareExchange(ref this.waitCount, this.waitCount, 0) > 0)
                 {
                     System.Threading.Monitor.Pulse(this);
                 }
@@ -64,9 +63,9 @@ namespace Utility.Common
 
         public void ReleaseAll()
         {
-            if (System.Threading.Interlocked.CompareExchange(ref this.waitCount, this.waitCount, 0) > 0)
+            lock (this)
             {
-                lock (this)
+                if (System.Threading.Interlocked.CompareExchange(ref this.waitCount, this.waitCount, 0) > 0)
                 {
                     System.Threading.Monitor.PulseAll(this);
                 }

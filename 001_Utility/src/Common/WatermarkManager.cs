@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using Utility.Data;
 
 namespace Utility.Common
@@ -60,7 +61,8 @@ namespace Utility.Common
                     }
                     // 1400 is the type code that DownloadWatermark also queries with, so both must
                     // change together.
-                    build.AppendFormat(template, temp.PicID, fileInfo, 1400, temp.Remark, temp.SubType);
+                    build.AppendFormat(template, HttpUtility.JavaScriptStringEncode(temp.PicID), HttpUtility.JavaScriptStringEncode(fileInfo),
+                        1400, HttpUtility.JavaScriptStringEncode(temp.Remark), HttpUtility.JavaScriptStringEncode(temp.SubType));
                 }
                 // Two items give "[{...},{...}]" and an empty list gives "[]".
                 var content = build.ToString().TrimEnd(',') + "]";
@@ -200,7 +202,7 @@ namespace Utility.Common
                     {
                         // Re-encodes in the source image's own format.
                         var imgFormat = img.GetImageExtension().ExtsToImageFormat();
-                        return WaterMark(img).ImageToBytes(imgFormat);
+                        using (var marked = WaterMark(img)) return marked.ImageToBytes(imgFormat);
                     }
                 }
                 return File.ReadAllBytes(filename);

@@ -19,10 +19,10 @@ namespace Utility.Data.WebSite
         {
             get
             {
-                if(lst==null)
+                if(lst==null || lst.Count == 0)
                 {
-                    // An empty list from a failed fetch is non-null and gets cached too, so a
-                    // failed first load is never retried.
+                    // A loaded list always holds the built-in site, so an empty list from a failed
+                    // fetch is fetched again on the next read.
                     lst = GetWebSiteList();
                 }
                 return lst;

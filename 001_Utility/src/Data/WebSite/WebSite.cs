@@ -47,7 +47,7 @@ namespace Utility.Data.WebSite
         public string ConfigureInfoStr
         {
             get { return configureInfoStr; }
-            set { configureInfoStr = value; }
+            set { configureInfoStr = value; configureInfo = ConvertStrToClass() ?? configureInfo; }
         }
 
         /// <summary>
