@@ -82,6 +82,10 @@ namespace Tests
             Assert.Equal(3, pager.CurrentPageNo);
             Assert.Equal(new[] { "g1", "g0" }, Shown(box));
             Assert.Equal("共14个任务，当前第3页/共3页", pager.PageInfo);
+            box.RemoveAt(onGoing[1]);
+            box.RemoveAt(onGoing[0]);
+            Assert.Equal(new[] { "g7", "g6", "g5", "g4", "g3", "g2" }, Shown(box));
+            Assert.Equal("共12个任务，当前第2页/共2页", pager.PageInfo);
 
             box.Message("G5", "正在发布车源");
             Assert.Equal("正在发布车源", box.FindItemAt("g5").Message);
@@ -98,8 +102,8 @@ namespace Tests
             Assert.Equal(new[] { "w2", "w0" }, Shown(box));
             Assert.Equal(2, box.WaittingCount);
             Assert.Equal("等待中(2)", Find<Label>(box, "lblNavWaitting").Text);
-            Assert.Equal(14, box.OnGoingCount);
-            Assert.Equal(16, box.ItemsCount);
+            Assert.Equal(12, box.OnGoingCount);
+            Assert.Equal(14, box.ItemsCount);
 
             AnswerPrompt(DialogResult.Cancel);
             box.Close();
@@ -107,6 +111,12 @@ namespace Tests
             box.Items.ForEach(p => p.ShowClose = true);
             box.Close();
             Assert.False(box.Visible);
+
+            PostMarketingStatusBox.Instance.Show();
+            PostMarketingStatusBox.Instance.Close();
+            PostMarketingStatusBox.Instance.Show();
+            Assert.True(PostMarketingStatusBox.Instance.Visible);
+            PostMarketingStatusBox.Instance.Dispose();
         }
 
         [Fact]

@@ -37,7 +37,20 @@ namespace UI.CustomControls
 
         public int TotalCount { get; set; }
 
-        public int PageCount { get; set; }
+        private int pageCount;
+
+        /// <summary>
+        /// 总页数；当前页超出时移到最后一页
+        /// </summary>
+        public int PageCount
+        {
+            get { return pageCount; }
+            set
+            {
+                pageCount = value;
+                currentPageNo = Math.Max(1, Math.Min(currentPageNo, pageCount));
+            }
+        }
 
         public int CurrentPageNo
         {

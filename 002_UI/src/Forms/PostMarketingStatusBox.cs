@@ -28,8 +28,8 @@ namespace UI.Forms
         private Label lblNavOnGoing;
         public static PostMarketingStatusBox Instance
         {
-            // Created on first access, and the same instance is returned after that.
-            get { return s_Instance ?? (s_Instance = new PostMarketingStatusBox()); }
+            // Created on first access, and again once the window was closed and disposed.
+            get { return s_Instance == null || s_Instance.IsDisposed ? (s_Instance = new PostMarketingStatusBox()) : s_Instance; }
         }
 
         public event EventHandler ShowOnGoing;
