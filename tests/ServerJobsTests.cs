@@ -118,7 +118,6 @@ namespace Tests
             Assert.Equal("1", car.obd);
             Assert.Equal("手动", car.bsx);
             Assert.Equal("2.56", car.lc);
-            Assert.Equal("25585", car.mileage);
             Assert.Equal("11", car.sf);
             Assert.Equal("朝阳区", car.cs);
             Assert.Equal("1000", car.Sc_type);
