@@ -1,167 +1,128 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
-using System.Runtime.Serialization.Json;
 
 namespace Utility.Data.CarData
 {
     /// <summary>
-    /// 服务器未营销车源情况，与Utility.Result类冲突，而属性基本一样，故继承
+    /// 非会议车源列表
     /// </summary>
-    public class MarketingLogging : Result
+    public class NoMarketingCarSources : Result
     {
         /// <summary>
-        /// One page of listings; null when the reply has no DATA key.
-        /// </summary>
-        [JsonProperty(PropertyName = "DATA")]
-        public List<MarketingLoggingItem> Logs;
-        private int _totalCount = 0;
-        /// <summary>
-        /// Total over all pages, which can exceed Logs.Count; used for paging.
+        /// 总条数
         /// </summary>
         [JsonProperty(PropertyName = "TOTAL")]
-        public int TotalCount
-        {
-            get { return _totalCount; }
-            set { _totalCount = value; }
-        }
-
-        private string _noMartketingCount;
+        public int TotalCount { get; set; }
         /// <summary>
-        /// Kept as a string because the server sends the count under key n.
+        /// 获取数据条数
         /// </summary>
         [JsonProperty(PropertyName = "n")]
-        public string NoMarketing
-        {
-            get { return _noMartketingCount; }
-            set { _noMartketingCount = value; }
-        }
+        public int Count { get; set; }
+        /// <summary>
+        /// 详细数据
+        /// </summary>
+        [JsonProperty(PropertyName = "DATA")]
+        public List<NoMarketingCarItem> Data;
     }
 
-    public class MarketingLoggingItem
+    /// <summary>
+    /// 非会议车源
+    /// </summary>
+    public class NoMarketingCarItem
     {
-        private string _carId;
-        [JsonProperty("car_id")]
-        public string CarId
-        {
-            get { return _carId; }
-            set { _carId = value; }
-        }
-
-        private string _brandid;
-        [JsonProperty("brand_id")]
-        public string BrandId
-        {
-            get { return _brandid; }
-            set { _brandid = value; }
-        }
-
-        private string _mid;
-        [JsonProperty("model_id")]
-        public string ModelId
-        {
-            get { return _mid; }
-            set { _mid = value; }
-        }
-
-        private string _yid;
-        [JsonProperty("model_year")]
-        public string YearId
-        {
-            get { return _yid; }
-            set { _yid = value; }
-        }
-        private string _trimid;
         /// <summary>
-        /// The JSON key is spelled trimm_id, and the name must match the server exactly.
+        /// 车源Id
+        /// </summary>
+        [JsonProperty("car_id")]
+        public string CarId { get; set; }
+        /// <summary>
+        /// 品牌Id
+        /// </summary>
+        [JsonProperty("brand_id")]
+        public string BrandId { get; set; }
+        /// <summary>
+        /// 品牌名称
+        /// </summary>
+        [JsonProperty("brand_name")]
+        public string BrandName { get; set; }
+        /// <summary>
+        /// 车型ID
+        /// </summary>
+        [JsonProperty("model_id")]
+        public string ModelId { get; set; }
+        /// <summary>
+        /// 车型名称
+        /// </summary>
+        [JsonProperty("model_name")]
+        public string ModelName { get; set; }
+        /// <summary>
+        /// 年款ID
+        /// </summary>
+        [JsonProperty("model_year")]
+        public string YearId { get; set; }
+        /// <summary>
+        /// 车型ID
         /// </summary>
         [JsonProperty("trimm_id")]
-        public string TrimId
-        {
-            get { return _trimid; }
-            set { _trimid = value; }
-        }
-
-        private string _trimName;
-        [JsonProperty("enter_trimm_name")]
-        public string TrimName
-        {
-            get { return _trimName; }
-            set { _trimName = value; }
-        }
-
+        public string TrimId { get; set; }
         /// <summary>
-        /// Builds a temporary Car only to reuse its name formatting; nothing is stored.
+        /// 车型名称
         /// </summary>
-        public string CarInfo
+        [JsonProperty("enter_trimm_name")]
+        public string TrimName { get; set; }
+        /// <summary>
+        /// 车辆名称
+        /// </summary>
+        public string CarInfo { get { return new Car()
         {
-            get
-            {
-                return new Car { bid = BrandId, mid = ModelId, yid = YearId, tid = TrimId, TrimName = this.TrimName }.GetCarName();
+            bid= BrandId,mid=ModelId,yid=YearId,tid=TrimId,TrimName=TrimName            
+        }.GetCarName(); } }
+        /// <summary>
+        /// Raw mileage string from the server; only the derived Mileage is meant for display.
+        /// </summary>
+        [JsonProperty("mileage")]
+        private String mileage { get; set; }
+        /// <summary>
+        /// 公里数
+        /// </summary>
+        public decimal Mileage
+        {
+            get {
+                decimal result = 0;
+                // Unparsable text gives 0.
+                if (decimal.TryParse(mileage, out result))
+                {
+                    // Converts to units of ten thousand km, rounded to two places and never below
+                    // 0.01; e.g. "123456" gives 12.35, "30" gives 0.01.
+                    return Math.Max(0.01M, Math.Round(result / 10000, 2));
+                }
+                else return result;
             }
         }
-
-        private string _price;
-        [JsonProperty("sale_price")]
-        public string Price
-        {
-            get { return _price; }
-            set { _price = value; }
-        }
-
         /// <summary>
-        /// Appends the ten-thousand unit to the raw price, so "12.5" displays as "12.5万"; a null
-        /// price shows the unit alone.
+        /// 文字说明
+        /// </summary>
+        public String MileageText{
+            // e.g. Mileage 12.35 gives "12.35万公里".
+            get { return String.Format("{0}万公里",Mileage); }
+        } 
+        [JsonProperty("sale_price")]
+        public String Price { get; set; }
+        /// <summary>
+        /// Price is shown as received, so the text assumes the server already sends it in units of
+        /// ten thousand.
         /// </summary>
         public string PriceText
         {
-            get
-            {
-                return string.Format("{0}万", Price);
-            }
+            get { return String.Format("{0}万",Price); }
         }
-
-        private string _optTime;
+        /// <summary>
+        /// 发布时间
+        /// </summary>
         [JsonProperty("opt_time")]
-        public string OptTime
-        {
-            get { return _optTime; }
-            set { _optTime = value; }
-        }
-
-        private string _carStatus;
-        [JsonProperty("car_status")]
-        public string CarStatus
-        {
-            get { return _carStatus; }
-            set { _carStatus = value; }
-        }
-
-        public string CarStatusText
-        {
-            get
-            {
-                // Matching ignores case: both "sale" and "SALE" map to the same label.
-                string text = (CarStatus ?? string.Empty).ToUpper();
-                if (string.IsNullOrEmpty(CarStatus))
-                    return text;
-                switch (text)
-                {
-                    case "SALE":
-                        text = "在售";
-                        break;
-                    case "SELL":
-                        text = "出售";
-                        break;
-                    case "DELETE":
-                        text = "删除";
-                        break;
-                    case "FLUSH":
-                        text = "刷新";
-                        break;
-                }
-                return text;
-            }
-        }
+        public String OptTime { get; set; }
+      
     }
 }
