@@ -438,7 +438,7 @@ namespace Utility
 				{
 					foreach (var pic in picList)
 					{
-						string strangle = string.Empty;
+						string picAngle = string.Empty;
 
 						var m = CarInfo.lstCarPictureProperty.Find(p =>
 																	{
@@ -447,9 +447,9 @@ namespace Utility
 																	});
 						// When no picture property matches the angle, the Key is empty and PicType
 						// stays "".
-						if (!string.IsNullOrEmpty(m.Key)) strangle = m.Value;
+						if (!string.IsNullOrEmpty(m.Key)) picAngle = m.Value;
 
-						if (!string.IsNullOrEmpty(pic.Type) && (pic.Type.Equals(1100 + "") || pic.Type.Equals(1200 + "") || pic.Type.Equals(1300 + "")))
+						if (!string.IsNullOrEmpty(pic.Type) && (pic.Type.Equals(((int)SC_Type.XSZPicture).ToString()) || pic.Type.Equals(((int)SC_Type.DJZPicture).ToString()) || pic.Type.Equals(((int)SC_Type.InvoicePic).ToString())))
 						{
 							continue;
 						}
@@ -457,8 +457,8 @@ namespace Utility
 						originlstPic.Add(new LorririaPicInfo()
 						{
 							ID = pic.PicID,
-							PicType = strangle,
-							InfoType = (pic.Power == "80" ? 1002 : 1001) + "",
+							PicType = picAngle,
+							InfoType = ((int)(pic.Power == "80" ? SC_Type.IndexPic : SC_Type.Picture)).ToString(),
 							PicName = pic.PicUrl,
 						});
 					}
@@ -466,15 +466,15 @@ namespace Utility
 					// CoverName is the first cover picture, or the smallest ID if there is none.
 					// Min compares IDs in their own order, which for strings is not numeric. If
 					// every entry was skipped, the list is empty and Min throws.
-					var coverPic = originlstPic.FirstOrDefault(p => p.InfoType == 1002 + "");
+					var coverPic = originlstPic.FirstOrDefault(p => p.InfoType == ((int)SC_Type.IndexPic).ToString());
 					if (coverPic == null)
 					{
 						CoverName = originlstPic.Min(p => p.ID) + ".jpg";
 					}
-					else CoverName =originlstPic.FirstOrDefault(p => p.InfoType == 1002 + "").ID + ".jpg";
+					else CoverName =originlstPic.FirstOrDefault(p => p.InfoType == ((int)SC_Type.IndexPic).ToString()).ID + ".jpg";
 					// Cover entries move to the front. The sort is stable, so the relative order
 					// within each group stays as built.
-					originlstPic= originlstPic.OrderByDescending(p => p.InfoType == 1002 + "" ? 2 : 1).ToList();
+					originlstPic= originlstPic.OrderByDescending(p => p.InfoType == ((int)SC_Type.IndexPic).ToString() ? 2 : 1).ToList();
 				}
 				return originlstPic;
 								
@@ -499,7 +499,7 @@ namespace Utility
 				if (originlstXSZ != null) return originlstXSZ;
 				if (lst == null || lst.Count == 0) return originlstXSZ;
 				originlstXSZ = new List<LorririaPicInfo>();
-				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, 1100 + "")).ToList();
+				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.XSZPicture).ToString())).ToList();
 				if (picList != null && picList.Count > 0)
 				{
 					picList.ForEach(p =>
@@ -507,7 +507,7 @@ namespace Utility
 						originlstXSZ.Add(new LorririaPicInfo()
 						{
 							ID = p.PicID,
-							InfoType = 1100 + "",
+							InfoType = ((int)SC_Type.XSZPicture).ToString(),
 							PicName = p.PicUrl
 						});
 					}
@@ -530,7 +530,7 @@ namespace Utility
 				if (originlstDJZ != null) return originlstDJZ;
 				if (lst == null || lst.Count == 0) return originlstDJZ;
 				originlstDJZ = new List<LorririaPicInfo>();
-				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, 1200 + "")).ToList();
+				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.DJZPicture).ToString())).ToList();
 				if (picList != null && picList.Count > 0)
 				{
 					picList.ForEach(p =>
@@ -538,7 +538,7 @@ namespace Utility
 						originlstDJZ.Add(new LorririaPicInfo()
 						{
 							ID = p.PicID,
-							InfoType = 1200 + "",
+							InfoType = ((int)SC_Type.DJZPicture).ToString(),
 							PicName = p.PicUrl,
 						});
 					}
@@ -561,7 +561,7 @@ namespace Utility
 				if (originlstInvoice != null) return originlstInvoice;
 				if (lst == null || lst.Count == 0) return originlstInvoice;
 				originlstInvoice = new List<LorririaPicInfo>();
-				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, 1300 + "")).ToList();
+				var picList = lst.Where(p => !string.IsNullOrEmpty(p.Type) && string.Equals(p.Type, ((int)SC_Type.InvoicePic).ToString())).ToList();
 				if (picList != null && picList.Count > 0)
 				{
 					picList.ForEach(p =>
@@ -569,7 +569,7 @@ namespace Utility
 						originlstInvoice.Add(new LorririaPicInfo()
 						{
 							ID = p.PicID,
-							InfoType = 1300 + "",
+							InfoType = ((int)SC_Type.InvoicePic).ToString(),
 							PicName = p.PicUrl,
 						});
 					}
@@ -1158,10 +1158,10 @@ namespace Utility
 			// Service type codes 1 to 4 map to local codes. An unknown code leaves Sc_type null.
 			switch (originCarInfo.Sc_type)
 			{
-				case "1": car.Sc_type = 1000 + ""; break;
-				case "2": car.Sc_type = 4000 + ""; break;
-				case "3": car.Sc_type = 3000 + ""; break;
-				case "4": car.Sc_type = 2000 + ""; break;
+				case "1": car.Sc_type = ((int)SC_Type.Sale).ToString(); break;
+				case "2": car.Sc_type = ((int)SC_Type.Shelved).ToString(); break;
+				case "3": car.Sc_type = ((int)SC_Type.Delete).ToString(); break;
+				case "4": car.Sc_type = ((int)SC_Type.Sell).ToString(); break;
 			}
 
 			// Any CCD value other than "0", including null, becomes "1".
@@ -1188,7 +1188,7 @@ namespace Utility
 			if(originCarInfo.lstPic != null && originCarInfo.lstPic.Count>0)
 			{
 				car.lstPic = new List<LorririaPicInfo>();
-				var coverPic = originCarInfo.lstPic.FirstOrDefault(p => p.InfoType == 1002 + "");
+				var coverPic = originCarInfo.lstPic.FirstOrDefault(p => p.InfoType == ((int)SC_Type.IndexPic).ToString());
 				if (coverPic != null)
 				{
 					car.lstPic.Add(coverPic);

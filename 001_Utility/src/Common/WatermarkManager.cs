@@ -59,10 +59,9 @@ namespace Utility.Common
 
                         fileInfo = string.Format("auto/{0}", strImage.data.photo_id);
                     }
-                    // 1400 is the type code that DownloadWatermark also queries with, so both must
-                    // change together.
+                    // WaterMarkPic is the type code that DownloadWatermark also queries with.
                     build.AppendFormat(template, HttpUtility.JavaScriptStringEncode(temp.PicID), HttpUtility.JavaScriptStringEncode(fileInfo),
-                        1400, HttpUtility.JavaScriptStringEncode(temp.Remark), HttpUtility.JavaScriptStringEncode(temp.SubType));
+                        (int)SC_Type.WaterMarkPic, HttpUtility.JavaScriptStringEncode(temp.Remark), HttpUtility.JavaScriptStringEncode(temp.SubType));
                 }
                 // Two items give "[{...},{...}]" and an empty list gives "[]".
                 var content = build.ToString().TrimEnd(',') + "]";
@@ -72,9 +71,9 @@ namespace Utility.Common
                     nc.Add("key1", content);
                     var responseArray = client.UploadValues(url, nc);
                     if (responseArray == null) return false;
-                    var clonData =
+                    var json =
                         Encoding.GetEncoding("gbk").GetString(responseArray);
-                    var rtnResult = clonData.FromJsonTo<Result>();
+                    var rtnResult = json.FromJsonTo<Result>();
                     if (rtnResult != null)
                     {
                         // Status "0" means saved. The cache and local files are then refreshed,
@@ -115,12 +114,12 @@ namespace Utility.Common
                 using (var client = WebClientEx.GetInstance())
                 {
                     var nc = new System.Collections.Specialized.NameValueCollection();
-                    nc.Add("key1", 1400 + "");
+                    nc.Add("key1", ((int)SC_Type.WaterMarkPic).ToString());
                     var responseArray = client.UploadValues(url, nc);
                     if (responseArray == null) return false;
-                    var clonData =
+                    var json =
                         Encoding.GetEncoding("gbk").GetString(responseArray);
-                    watermark = clonData.FromJsonTo<Watermark>();
+                    watermark = json.FromJsonTo<Watermark>();
                 }
                 // An empty or unparsable reply returns before the cache or folder is touched, so
                 // the previous set stays in place.
