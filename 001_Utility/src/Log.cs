@@ -19,7 +19,7 @@ namespace Utility
         private const int MinSendCount = 5;    //少于此阀值的日志不发送
 
         private static readonly Queue<LogInfoData> LogsQueue = new Queue<LogInfoData>(); //存日志队列
-        private static LogInfoData[] _rempLogInfoDatasArr;
+        private static LogInfoData[] _tempLogInfoDatasArr;
         private static readonly Object Obj = new Object();
         /// <summary>
         /// Sends run through delegate BeginInvoke so the timer thread does not block on the
@@ -226,16 +226,16 @@ namespace Utility
                 if (LogsQueue == null || log == null || string.IsNullOrEmpty(loginfo))
                     return;
 
-                var lgif = new LogInfoData { Stamp = DateTime.Now.ToString("f"), Info = loginfo };
+                var logData = new LogInfoData { Stamp = DateTime.Now.ToString("f"), Info = loginfo };
                 lock (Obj)
                 {
                     // Depends on LogInfoData.CompareTo. Entries equal to the previous one are
                     // dropped, which includes repeats within the same minute since Stamp uses the
                     // "f" format.
-                    if (_lastLogInfoData.CompareTo(lgif) == 0) //忽略相同日志
+                    if (_lastLogInfoData.CompareTo(logData) == 0) //忽略相同日志
                         return;
-                    LogsQueue.Enqueue(lgif);
-                    _lastLogInfoData = lgif;
+                    LogsQueue.Enqueue(logData);
+                    _lastLogInfoData = logData;
                 }
             }
             catch (Exception exception)
@@ -345,16 +345,16 @@ namespace Utility
                         return;
                     }
 
-                    _rempLogInfoDatasArr = new LogInfoData[LogsQueue.Count];
-                    LogsQueue.CopyTo(_rempLogInfoDatasArr, 0);
+                    _tempLogInfoDatasArr = new LogInfoData[LogsQueue.Count];
+                    LogsQueue.CopyTo(_tempLogInfoDatasArr, 0);
                     // The queue is emptied under the lock, so a failed send loses the batch.
                     LogsQueue.Clear();
                 }
 
                 //把日志收集起来
-                if (_rempLogInfoDatasArr.Length > 0)
+                if (_tempLogInfoDatasArr.Length > 0)
                 {
-                    foreach (var log in _rempLogInfoDatasArr)
+                    foreach (var log in _tempLogInfoDatasArr)
                     {
                         //拼接日志
                         stringBuilder.Append(log.Info + log.Stamp);

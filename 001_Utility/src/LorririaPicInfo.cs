@@ -394,15 +394,15 @@ namespace Utility
                 // The service replies in GBK, not UTF-8.
                 var result = System.Text.Encoding.GetEncoding("gbk").GetString(bValue);
                 if (string.IsNullOrEmpty(result)) return false;
-                WebSiteCarInfo currencyJson = Global.FromJsonTo<WebSiteCarInfo>(result);
+                WebSiteCarInfo replyJson = Global.FromJsonTo<WebSiteCarInfo>(result);
                 // Status "1" with a non-empty ErrorMsg counts as failure. Any other reply,
                 // including an unparsed one, reports success. A null deserialization result throws
                 // here, and the catch below turns that into false.
-                if (!string.IsNullOrEmpty(currencyJson.Status) && currencyJson.Status.Equals("1"))
+                if (!string.IsNullOrEmpty(replyJson.Status) && replyJson.Status.Equals("1"))
                 {
-                    if (!string.IsNullOrEmpty(currencyJson.ErrorMsg))
+                    if (!string.IsNullOrEmpty(replyJson.ErrorMsg))
                     {
-                        Log.Error(typeof(WebSiteCarInfo), currencyJson.ErrorMsg);
+                        Log.Error(typeof(WebSiteCarInfo), replyJson.ErrorMsg);
                         return false;
                     }
                 }
@@ -439,16 +439,16 @@ namespace Utility
                 if (bValue == null || bValue.Length == 0) return null;
                 var result = System.Text.Encoding.GetEncoding("gbk").GetString(bValue);
                 if (string.IsNullOrEmpty(result)) return null;
-                WebSiteCarInfo currencyJson = Global.FromJsonTo<WebSiteCarInfo>(result);
-                if (currencyJson != null && !string.IsNullOrEmpty(currencyJson.Status) && currencyJson.Status.Equals("1"))
+                WebSiteCarInfo replyJson = Global.FromJsonTo<WebSiteCarInfo>(result);
+                if (replyJson != null && !string.IsNullOrEmpty(replyJson.Status) && replyJson.Status.Equals("1"))
                 {
-                    if (!string.IsNullOrEmpty(currencyJson.ErrorMsg))
+                    if (!string.IsNullOrEmpty(replyJson.ErrorMsg))
                     {
-                        Log.Error(typeof(WebSiteCarInfo), currencyJson.ErrorMsg);
+                        Log.Error(typeof(WebSiteCarInfo), replyJson.ErrorMsg);
                         return null;
                     }
                 }
-                return currencyJson;
+                return replyJson;
             }
             catch (Exception e)
             {

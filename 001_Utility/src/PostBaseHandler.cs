@@ -109,9 +109,9 @@ namespace Utility
                     return hash.ToString();
                 }
             }
-            catch (Exception eThrough)
+            catch (Exception ex)
             {
-                Log.Error(null, eThrough + "获取MD5失败");
+                Log.Error(null, ex + "获取MD5失败");
             }
 
             return null;

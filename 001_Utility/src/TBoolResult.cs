@@ -24,7 +24,7 @@ namespace Utility
             get { 
                 // Without an error type, the text set through Message is returned, empty by
                 // default.
-                if (!this.ErrorType.HasValue || !this.ErrorType.HasValue)
+                if (!this.ErrorType.HasValue)
                     return errorMsg;
                 // Otherwise the description for the error type is returned from Global.
                 return Global.GetErrorDesc(this.ErrorType.Value);

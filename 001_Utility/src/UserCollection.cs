@@ -24,18 +24,18 @@ namespace Utility
         /// Reading an unknown passport creates a User with that passport, adds it and returns it,
         /// so a read can grow the list.
         /// </summary>
-        public User this[string passprod]
+        public User this[string passport]
         {
             get
             {
                 foreach (User p in userlist)
                 {
-                    if (p.user_passport == passprod) return p;
+                    if (p.user_passport == passport) return p;
                 }
-                User _x = new User();
-                _x.user_passport = passprod;
-                userlist.Add(_x);
-                return _x;
+                User user = new User();
+                user.user_passport = passport;
+                userlist.Add(user);
+                return user;
             }
             set
             {
@@ -44,7 +44,7 @@ namespace Utility
                 // is not checked.
                 foreach (User p in userlist)
                 {
-                    if (p.user_passport == passprod)
+                    if (p.user_passport == passport)
                     {
                         userlist.Remove(p);
                         userlist.Add(value);

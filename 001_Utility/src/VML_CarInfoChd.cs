@@ -448,9 +448,9 @@ namespace Utility
 				// The configured URL is a format string taking {0} page number, {1} type code and
 				// {2} current ticks. The ticks make each request address unique.
 				sUrl = string.Format(sUrl, pageNO, sType, System.DateTime.Now.Ticks);
-				using (WebClientEx giWebTemp = WebClientEx.GetInstance())
+				using (WebClientEx client = WebClientEx.GetInstance())
 				{
-					string strJson = giWebTemp.DownloadString(sUrl);
+					string strJson = client.DownloadString(sUrl);
 					CarSimpleResJson carListJson = Global.FromJsonTo<CarSimpleResJson>(strJson);
 					// A status other than "0", or a body that won't parse, is logged and leaves
 					// the previous list and count untouched.
@@ -620,9 +620,9 @@ namespace Utility
 				// The match trims the dictionary key but not the stored value, and ignores case. A
 				// gearbox code found in CarInfo.dicBSX is shown as its mapped name; any other
 				// value, including empty, is returned as received.
-				string cnzTran = CarInfo.dicBSX.Keys.FirstOrDefault(p => string.Equals(p.Trim(), _bsx, StringComparison.OrdinalIgnoreCase));
-				if (cnzTran != null)
-					return CarInfo.dicBSX[cnzTran];
+				string key = CarInfo.dicBSX.Keys.FirstOrDefault(p => string.Equals(p.Trim(), _bsx, StringComparison.OrdinalIgnoreCase));
+				if (key != null)
+					return CarInfo.dicBSX[key];
 				else
 					return _bsx;
 			}

@@ -35,13 +35,13 @@ namespace Utility.Common
 					if (m == null)
 						continue;
                     string value= m.Value;
-                    string ssa = value.Substring(2);//去掉 \u    3v8a
+                    string hex = value.Substring(2);//去掉 \u    3v8a
                     byte[] output = new byte[2];
-					int ja = Convert.ToInt32(ssa.Substring(0, 2), 16);
-					int jb = Convert.ToInt32(ssa.Substring(2), 16);
+					int high = Convert.ToInt32(hex.Substring(0, 2), 16);
+					int low = Convert.ToInt32(hex.Substring(2), 16);
 					// Encoding.Unicode is UTF-16 little-endian, so the low byte goes first.
-					output[0] = (byte)jb;//低字节
-					output[1] = (byte)ja;//高字节
+					output[0] = (byte)low;//低字节
+					output[1] = (byte)high;//高字节
                     // Replace changes every copy of this escape at once, so a repeated escape is
                     // already gone when its later match comes up.
                     text = text.Replace(value, Encoding.Unicode.GetString(output));

@@ -8,11 +8,11 @@ namespace Utility.CustomAttribytes
     /// </summary>
     public class ErrorDescAttribute:Attribute
     {
-        private string _Descripton;
+        private string _description;
         public string Description
         {
-            get { return _Descripton; }
-            set { _Descripton = value; }
+            get { return _description; }
+            set { _description = value; }
         }
     }
 }

@@ -412,8 +412,8 @@ namespace UI.Forms
             if (e.CloseReason == CloseReason.ApplicationExitCall) return;
             // A task counts as finished when its close button is shown. With no items, All returns
             // true and the window closes without prompting.
-            var isCanClose = Items.All(p => p.ShowClose == true);
-            if (!isCanClose)
+            var canClose = Items.All(p => p.ShowClose == true);
+            if (!canClose)
             {
                 if (DialogResult.OK != PromptBox.Show("有未完成的任务，确定要关闭？", "提示", MessageBoxButtons.OKCancel))
                 {

@@ -17,7 +17,7 @@ namespace Utility.Common.LogicHelper
         /// </summary>
         public static MarketingLogging GetMarketingLogging(int pageNo, string websiteId)
         {
-            MarketingLogging markeingLog = null;
+            MarketingLogging marketingLog = null;
             try
             {
                 string url = ConfigOpts.GetKeyOfValue("carMarketingLoggingUrl");
@@ -32,10 +32,10 @@ namespace Utility.Common.LogicHelper
                     // The reply is decoded as GBK; other encodings would garble Chinese text
                     // before parsing.
                     string json = Encoding.GetEncoding("gbk").GetString(bytes);
-                    markeingLog = Global.FromJsonTo<MarketingLogging>(json);
+                    marketingLog = Global.FromJsonTo<MarketingLogging>(json);
                     // Status "1" is treated as failure here; any other value, or a missing Status,
                     // returns the parsed object.
-                    if (markeingLog != null && !string.IsNullOrEmpty(markeingLog.Status) && markeingLog.Status.Equals("1"))
+                    if (marketingLog != null && !string.IsNullOrEmpty(marketingLog.Status) && marketingLog.Status.Equals("1"))
                     {
                         Log.Error(typeof(MarketingLoggingManager), json);
                         return null;
@@ -46,7 +46,7 @@ namespace Utility.Common.LogicHelper
             {
                 Log.Error(typeof(MarketingLoggingManager), ex);
             }
-            return markeingLog;
+            return marketingLog;
         }
 
     }

@@ -26,15 +26,15 @@ namespace Utility.Data.CarData
             set { _totalCount = value; }
         }
 
-        private string _noMartketingCount;
+        private string _noMarketingCount;
         /// <summary>
         /// Kept as a string because the server sends the count under key n.
         /// </summary>
         [JsonProperty(PropertyName = "n")]
         public string NoMarketing
         {
-            get { return _noMartketingCount; }
-            set { _noMartketingCount = value; }
+            get { return _noMarketingCount; }
+            set { _noMarketingCount = value; }
         }
     }
 

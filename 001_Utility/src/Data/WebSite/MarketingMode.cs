@@ -1,7 +1,5 @@
-using
-System;
-using 
-System.Text;
+using System;
+using System.Text;
 using Utility.Data.WebSite;
 
 namespace Utility.Data.WebSite

@@ -44,8 +44,7 @@ namespace Utility.Data.WebSite
         {
             get 
             {
-                // The null check and HasValue test the same thing, so either one is enough.
-                if (ErrorType != null && ErrorType.HasValue)
+                if (ErrorType.HasValue)
                     return Global.GetErrorDesc(ErrorType.Value);
                 else
                     return errorMsg;
